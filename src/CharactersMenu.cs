@@ -1,0 +1,198 @@
+using UnityEngine;
+
+/// <summary>
+/// Character tile in the shop. The "Characters" pref holds one record per character as
+/// "X&lt;id&gt;-&lt;unlocked&gt;-&lt;cost&gt;". For example "X1-0-25" is id 1, locked, cost 25.
+/// </summary>
+public class CharactersMenu : MonoBehaviour {
+
+	public int id;
+	private string key = "Characters";
+	private string key2 = "CharactersUsed";
+	private string key3 = "Stars";
+	private string key4 = "Unlocked";
+	private int stars;
+	public GameObject Startext;
+	public GameObject usedtext;
+	public GameObject buy;
+	public bool unlocked;
+	public bool used;
+	public float cost;
+	private string a1 = "ACHIEVEMENT_ID_1";
+	private string a2 = "ACHIEVEMENT_ID_2";
+	private string a3 = "ACHIEVEMENT_ID_3";
+
+	
+	void Start () {
+		
+		unlocked = false;
+		used = false;
+		
+		if(!PlayerPrefs.HasKey(key))
+		{
+			// Only character 0 starts unlocked. Ids are one character wide, so this format holds
+			// ids 0 to 9 only.
+			PlayerPrefs.SetString(key, "X0-1-0X1-0-25X2-0-50X3-0-70X4-0-90X5-0-125X6-0-145X7-0-170X8-0-185X9-0-210");
+			PlayerPrefs.Save();
+		}
+		if(!PlayerPrefs.HasKey(key2))
+		{
+			PlayerPrefs.SetString(key2, "0");
+			PlayerPrefs.Save();
+		}
+		if(!PlayerPrefs.HasKey(key3))
+		{
+			PlayerPrefs.SetInt(key3, 0);
+			PlayerPrefs.Save();
+		}
+		if(!PlayerPrefs.HasKey(key4))
+		{
+			PlayerPrefs.SetInt(key4, 0);
+			PlayerPrefs.Save();
+		}
+		UpdateUnlocked();
+	}
+	
+	void Update ()
+	{	
+		stars = PlayerPrefs.GetInt(key3);
+		Startext.GetComponent<GUIText>().text =" X "+stars;
+
+		// For a one-character string this works out to the digit value. "3" gives 3, so it tells
+		// whether this tile is the selected character.
+		if(id == (PlayerPrefs.GetString(key2).GetHashCode() - '0'.GetHashCode()))
+			used = true;
+		else used = false;
+
+		usedtext.SetActive(used);
+
+		string arr = PlayerPrefs.GetString(key);
+		for(int i=0; i<arr.Length; i++)
+		{
+			// id + 48 is the ASCII code of the id digit. The unlocked flag sits at i+3 and the
+			// cost starts at i+5.
+			if(arr[i] == 'X' && arr[i+1] == id + 48)
+			{
+				if(arr[i+3] == '0')
+				{
+					GetComponent<SpriteRenderer>().color = new Color(0.2F, 0.2F, 0.2F);
+					unlocked = false;
+				}
+				else if(arr[i+3] == '1')
+				{
+					GetComponent<SpriteRenderer>().color = Color.white;
+					unlocked = true;
+				}
+
+
+
+				string costs = string.Empty;
+				// The cost runs up to the next 'X' or to the end of the string.
+				for(int j=i+5; j<arr.Length; j++)
+				{
+					if(arr[j] == 'X')
+					{
+						j = arr.Length+1; //exit for
+					}
+					else
+					{
+						costs += arr[j];
+					}
+				}
+				cost = 0;
+				// Turns the cost text into a number digit by digit. "125" gives 5*1 + 2*10 + 1*100
+				// = 125.
+				for(int k=costs.Length; k>0; k--)
+				{
+					cost += (costs[k-1] - 48).GetHashCode() * Mathf.Pow(10, costs.Length - k);
+				}
+
+				if(!unlocked)
+				{
+					buy.GetComponentInChildren<GUIText>().text = cost.ToString();
+				}
+				buy.SetActive(!unlocked);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Counts the unlocked records and reports the 2, 5 and 10 character achievements. The first
+	/// '-' of each record comes just before its unlocked flag, and the second '-' resets the count.
+	/// </summary>
+	void UpdateUnlocked()
+	{
+		int unlocked = 0;
+		int counter2 = 0;
+		string arr = PlayerPrefs.GetString(key);
+		for(int i=0; i<arr.Length; i++)
+		{
+			if(arr[i] == '-')
+			{
+				counter2++;
+
+				if(counter2 == 1) //unlocked
+				{
+					if(arr[i+1] == '1')
+					{
+						unlocked++;
+					}
+				}
+				else if(counter2 > 1)
+				{
+					counter2 = 0;
+				}
+			}
+		}
+		// Reported on every call. Achievements that were already earned are reported again.
+		if(unlocked >= 2)
+			Social.ReportProgress(a1, 100.0, (bool success) => { 
+		});
+		if(unlocked >= 5)
+			Social.ReportProgress(a2, 100.0, (bool success) => { 
+		});
+		if(unlocked >= 10)
+			Social.ReportProgress(a3, 100.0, (bool success) => { 
+		});
+		Debug.Log(unlocked);
+	}
+
+	/// <summary>
+	/// Tapping an unlocked character selects it. Tapping a locked one buys it, if enough stars,
+	/// then selects it.
+	/// </summary>
+	void OnMouseDown()
+	{
+		if(unlocked)
+		{
+			used = true;
+			PlayerPrefs.SetString(key2, id.ToString());
+			PlayerPrefs.Save();
+		}
+		else if(stars >= cost)
+		{
+			PlayerPrefs.SetString(key2, id.ToString());
+			PlayerPrefs.Save();
+
+			string arr = PlayerPrefs.GetString(key);
+			for(int i=0; i<arr.Length; i++)
+			{
+				if(arr[i] == 'X' && arr[i+1] == id + 48)
+				{
+					// Sets the unlocked flag to '1' in place. The string length stays the same, so
+					// the other record offsets still hold.
+					arr = arr.Remove(i+3, 1);
+					arr = arr.Insert(i+3, "1");
+					PlayerPrefs.SetString(key, arr);
+					PlayerPrefs.Save();
+
+					// Stars are only charged when the record is found.
+					PlayerPrefs.SetInt(key3, (int)(stars - cost));
+					PlayerPrefs.Save();
+				}
+			}
+
+			UpdateUnlocked();
+		}
+	}
+}

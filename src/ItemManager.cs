@@ -1,0 +1,129 @@
+using UnityEngine;
+
+/// <summary>
+/// End-of-run offer. Item 1 spends a saved life to continue, item 2 spends a doubler. It hides
+/// itself after 2 s.
+/// </summary>
+public class ItemManager : MonoBehaviour {
+
+	private GameController script;
+	private Movement script2;
+	private string key = "Lifes";
+	private string key2 = "starsx2";
+
+	public int item;
+	public GUIText have;
+	private bool clicked;
+
+	private string key11 = "ScorePrev";
+	private string key21 = "StarsPrev";
+	private string key5 = "exlifeact";
+
+	private int star;
+	private int life;
+
+	void Start () 
+	{
+		star = PlayerPrefs.GetInt(key2);
+		life = PlayerPrefs.GetInt(key);
+		if(item == 1)
+		{
+			have.text = "x " + life.ToString();
+		}
+		else if(item == 2)
+		{
+			have.text = "x " + star.ToString();
+		}
+
+		GameObject gameControllerObject = GameObject.FindGameObjectWithTag ("GameController");
+		if (gameControllerObject != null) 
+		{
+			script = gameControllerObject.GetComponent<GameController>();
+		}
+		if(script==null)
+		{
+			Debug.Log ("Cannot find 'GameController' script");
+		}
+		GameObject playerObject = GameObject.FindGameObjectWithTag ("Player");
+		if (playerObject != null) 
+		{
+			script2 = playerObject.GetComponent<Movement>();
+		}
+		if(script2==null)
+		{
+			Debug.Log ("Cannot find 'Movement' script");
+		}
+
+		clicked = false;
+
+		// If the life offer times out without a tap, Hide allows a restart and clears the
+		// checkpoint.
+		Invoke("Hide", 2);
+	}
+
+	/// <summary>
+	/// Clears the extra-life checkpoint.
+	/// </summary>
+	void ShowLB()
+	{
+		PlayerPrefs.SetInt(key11, 0);
+		PlayerPrefs.SetInt(key21, 0);
+		PlayerPrefs.SetInt(key5, 0);
+		PlayerPrefs.Save();
+	}
+
+	/// <summary>
+	/// Taps are ignored while the game is paused.
+	/// </summary>
+	void OnMouseDown()
+	{
+		if(!script2.paused)
+		{
+			if(item == 1 && life > 0)
+			{
+				clicked = true;
+				life -= 1;
+
+				//Save Score before lost and Stars before lost
+				int scoreBefore = script.distance;
+				// Saves the checkpoint that GameController reads after the scene reloads: the
+				// flag, the distance and the stars.
+				PlayerPrefs.SetInt(key5, 1);
+				PlayerPrefs.SetInt(key11, scoreBefore);
+				PlayerPrefs.SetInt(key21, script2.Stars);
+
+				PlayerPrefs.SetInt(key, life);
+				PlayerPrefs.Save();
+				have.text = "x " + PlayerPrefs.GetInt(key).ToString();
+				// Stops this run's stars from being banked, because the continued run carries them
+				// over.
+				script.deflost = false;
+				script.exlifeactive = script.canreset = true;
+				Invoke("Hide", 0.1f);
+			}
+			else if(item == 2 && star > 0)
+			{
+				star -= 1;
+				PlayerPrefs.SetInt(key2, star);
+				PlayerPrefs.Save();
+				have.text = "x " + PlayerPrefs.GetInt(key2).ToString();
+
+				// Doubles what each star pickup is worth for the rest of this run.
+				script2.bonusstar = 2;
+
+				Invoke("Hide", 0.2f);
+			}
+		}
+	}
+
+	void Hide()
+	{
+		// A tapped life offer must not clear the checkpoint it just saved.
+		if (item == 1 && !clicked)
+		{
+			script.canreset = true;
+			ShowLB();
+		}
+		gameObject.SetActive(false);
+	}
+}
