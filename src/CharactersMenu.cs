@@ -58,9 +58,9 @@ public class CharactersMenu : MonoBehaviour {
 		stars = PlayerPrefs.GetInt(key3);
 		Startext.GetComponent<GUIText>().text =" X "+stars;
 
-		// For a one-character string this works out to the digit value. "3" gives 3, so it tells
+		// The first character minus '0' is the digit value. "3" gives 3, so it tells
 		// whether this tile is the selected character.
-		if(id == (PlayerPrefs.GetString(key2).GetHashCode() - '0'.GetHashCode()))
+		if(id == (PlayerPrefs.GetString(key2)[0] - '0'))
 			used = true;
 		else used = false;
 

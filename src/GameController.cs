@@ -89,7 +89,7 @@ public class GameController: MonoBehaviour {
 		}
 
 		//Instantiate selected character and get his script to control his stars
-		GameObject go = (GameObject)Instantiate(characters[PlayerPrefs.GetString(key3).GetHashCode() - '0'.GetHashCode()],new Vector3 (0.35F, -1.2F, 0), new Quaternion());
+		GameObject go = (GameObject)Instantiate(characters[PlayerPrefs.GetString(key3)[0] - '0'],new Vector3 (0.35F, -1.2F, 0), new Quaternion());
 		script = go.GetComponent<Movement>();
 
 		// Zero means a fresh run, so the star doubler offer is shown. Non-zero means the run is a
