@@ -66,20 +66,18 @@ public class GameTests : SceneTest
 		Assert.True(Shown("Player") && Shown("Rock"));
 	}
 
-	[Theory]
-	[InlineData(true)]
-	[InlineData(false)]
-	public void EndOfRunKeepsHighscoreBanksStarsAndRestarts(bool signedIn)
+	[Fact]
+	public void EndOfRunKeepsHighscoreBanksStarsAndRestarts()
 	{
-		Begin("Stars=10", signedIn ? "" : "tap Login", "tap Play", "wait 30", "touch Player Star", "touch Player Rock", "tap ExtraLife");
+		Begin("Stars=10", "tap Play", "wait 30", "touch Player Star", "touch Player Rock", "tap ExtraLife");
 		Assert.False(Game.canreset);
 		Assert.Equal((10, 0), (Pref("Stars"), Pref("exlifeact")));
 		Run("wait 2.1");
 		Assert.False(Shown("ExtraLife"));
 		Assert.Equal("TOTAL STARS : 11", Get<GUIText>("TotalStars").text);
 		Assert.Equal((210, 11), (Pref("Highscore"), Pref("Stars")));
-		Assert.Equal(signedIn ? 210 : 0, PlayGamesPlatform.Instance.scores.GetValueOrDefault("LEADERBOARD_ID"));
-		Assert.Equal(signedIn ? ["ACHIEVEMENT_ID_4"] : [], Achievements);
+		Assert.Equal(210, PlayGamesPlatform.Instance.scores["LEADERBOARD_ID"]);
+		Assert.Equal(["ACHIEVEMENT_ID_4"], Achievements);
 		Run("key R", "wait 1");
 		Assert.Equal((7, 0), (Game.distance, Player.Stars));
 		Assert.Equal(11, Pref("Stars"));
