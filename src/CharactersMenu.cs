@@ -66,19 +66,19 @@ public class CharactersMenu : MonoBehaviour {
 
 		usedtext.SetActive(used);
 
-		string arr = PlayerPrefs.GetString(key);
-		for(int i=0; i<arr.Length; i++)
+		string records = PlayerPrefs.GetString(key);
+		for(int i=0; i<records.Length; i++)
 		{
 			// id + 48 is the ASCII code of the id digit. The unlocked flag sits at i+3 and the
 			// cost starts at i+5.
-			if(arr[i] == 'X' && arr[i+1] == id + 48)
+			if(records[i] == 'X' && records[i+1] == id + 48)
 			{
-				if(arr[i+3] == '0')
+				if(records[i+3] == '0')
 				{
 					GetComponent<SpriteRenderer>().color = new Color(0.2F, 0.2F, 0.2F);
 					unlocked = false;
 				}
-				else if(arr[i+3] == '1')
+				else if(records[i+3] == '1')
 				{
 					GetComponent<SpriteRenderer>().color = Color.white;
 					unlocked = true;
@@ -86,25 +86,25 @@ public class CharactersMenu : MonoBehaviour {
 
 
 
-				string costs = string.Empty;
+				string costText = string.Empty;
 				// The cost runs up to the next 'X' or to the end of the string.
-				for(int j=i+5; j<arr.Length; j++)
+				for(int j=i+5; j<records.Length; j++)
 				{
-					if(arr[j] == 'X')
+					if(records[j] == 'X')
 					{
-						j = arr.Length+1; //exit for
+						j = records.Length+1; //exit for
 					}
 					else
 					{
-						costs += arr[j];
+						costText += records[j];
 					}
 				}
 				cost = 0;
 				// Turns the cost text into a number digit by digit. "125" gives 5*1 + 2*10 + 1*100
 				// = 125.
-				for(int k=costs.Length; k>0; k--)
+				for(int k=costText.Length; k>0; k--)
 				{
-					cost += (costs[k-1] - 48).GetHashCode() * Mathf.Pow(10, costs.Length - k);
+					cost += (costText[k-1] - 48).GetHashCode() * Mathf.Pow(10, costText.Length - k);
 				}
 
 				if(!unlocked)
@@ -122,39 +122,39 @@ public class CharactersMenu : MonoBehaviour {
 	/// </summary>
 	void UpdateUnlocked()
 	{
-		int unlocked = 0;
-		int counter2 = 0;
-		string arr = PlayerPrefs.GetString(key);
-		for(int i=0; i<arr.Length; i++)
+		int unlockedCount = 0;
+		int dashes = 0;
+		string records = PlayerPrefs.GetString(key);
+		for(int i=0; i<records.Length; i++)
 		{
-			if(arr[i] == '-')
+			if(records[i] == '-')
 			{
-				counter2++;
+				dashes++;
 
-				if(counter2 == 1) //unlocked
+				if(dashes == 1) //unlocked
 				{
-					if(arr[i+1] == '1')
+					if(records[i+1] == '1')
 					{
-						unlocked++;
+						unlockedCount++;
 					}
 				}
-				else if(counter2 > 1)
+				else if(dashes > 1)
 				{
-					counter2 = 0;
+					dashes = 0;
 				}
 			}
 		}
 		// Reported on every call. Achievements that were already earned are reported again.
-		if(unlocked >= 2)
+		if(unlockedCount >= 2)
 			Social.ReportProgress(a1, 100.0, (bool success) => { 
 		});
-		if(unlocked >= 5)
+		if(unlockedCount >= 5)
 			Social.ReportProgress(a2, 100.0, (bool success) => { 
 		});
-		if(unlocked >= 10)
+		if(unlockedCount >= 10)
 			Social.ReportProgress(a3, 100.0, (bool success) => { 
 		});
-		Debug.Log(unlocked);
+		Debug.Log(unlockedCount);
 	}
 
 	/// <summary>
@@ -174,16 +174,16 @@ public class CharactersMenu : MonoBehaviour {
 			PlayerPrefs.SetString(key2, id.ToString());
 			PlayerPrefs.Save();
 
-			string arr = PlayerPrefs.GetString(key);
-			for(int i=0; i<arr.Length; i++)
+			string records = PlayerPrefs.GetString(key);
+			for(int i=0; i<records.Length; i++)
 			{
-				if(arr[i] == 'X' && arr[i+1] == id + 48)
+				if(records[i] == 'X' && records[i+1] == id + 48)
 				{
 					// Sets the unlocked flag to '1' in place. The string length stays the same, so
 					// the other record offsets still hold.
-					arr = arr.Remove(i+3, 1);
-					arr = arr.Insert(i+3, "1");
-					PlayerPrefs.SetString(key, arr);
+					records = records.Remove(i+3, 1);
+					records = records.Insert(i+3, "1");
+					PlayerPrefs.SetString(key, records);
 					PlayerPrefs.Save();
 
 					// Stars are only charged when the record is found.

@@ -64,7 +64,7 @@ public class ItemManager : MonoBehaviour {
 	/// <summary>
 	/// Clears the extra-life checkpoint.
 	/// </summary>
-	void ShowLB()
+	void ClearCheckpoint()
 	{
 		PlayerPrefs.SetInt(key11, 0);
 		PlayerPrefs.SetInt(key21, 0);
@@ -122,7 +122,7 @@ public class ItemManager : MonoBehaviour {
 		if (item == 1 && !clicked)
 		{
 			script.canreset = true;
-			ShowLB();
+			ClearCheckpoint();
 		}
 		gameObject.SetActive(false);
 	}

@@ -8,7 +8,7 @@ public class Login : MonoBehaviour {
 
 	public Sprite sin;
 	public Sprite sout;
-	private SpriteRenderer a;
+	private SpriteRenderer spriteRenderer;
 	public bool signed;
 	
 	void Start()
@@ -16,8 +16,8 @@ public class Login : MonoBehaviour {
 		// Activate the Google Play Games platform
 		PlayGamesPlatform.Activate();
 
-		a = GetComponent<SpriteRenderer>();
-		a.sprite = sout;
+		spriteRenderer = GetComponent<SpriteRenderer>();
+		spriteRenderer.sprite = sout;
 		// Shows as signed in until the first sign-in attempt reports back.
 		signed = true;
 
@@ -25,12 +25,12 @@ public class Login : MonoBehaviour {
 			if (success) 
 			{
 
-				a.sprite = sout;
+				spriteRenderer.sprite = sout;
 				signed = true;
 			} 
 			else 
 			{
-				a.sprite = sin;
+				spriteRenderer.sprite = sin;
 				signed = false;
 			}
 		});
@@ -46,13 +46,13 @@ public class Login : MonoBehaviour {
 				if (success) 
 				{
 					Debug.Log("You've successfully logged in");
-					a.sprite = sout;
+					spriteRenderer.sprite = sout;
 					signed = true;
 				} 
 				else 
 				{
 					Debug.Log("Login failed for some reason");
-					a.sprite = sin;
+					spriteRenderer.sprite = sin;
 					signed = false;
 				}
 			});
@@ -61,7 +61,7 @@ public class Login : MonoBehaviour {
 		{
 			// The local state flips straight away, without waiting for the sign-out to finish.
 			signed = false;
-			a.sprite = sin;
+			spriteRenderer.sprite = sin;
 			((PlayGamesPlatform)Social.Active).SignOut();
 		}
 	}
