@@ -7,10 +7,10 @@ using UnityEngine;
 public class CharactersMenu : MonoBehaviour {
 
 	public int id;
-	private string key = "Characters";
-	private string key2 = "CharactersUsed";
-	private string key3 = "Stars";
-	private string key4 = "Unlocked";
+	private string charactersKey = "Characters";
+	private string charactersUsedKey = "CharactersUsed";
+	private string starsKey = "Stars";
+	private string unlockedKey = "Unlocked";
 	private int stars;
 	public GameObject Startext;
 	public GameObject usedtext;
@@ -18,9 +18,9 @@ public class CharactersMenu : MonoBehaviour {
 	public bool unlocked;
 	public bool used;
 	public float cost;
-	private string a1 = "ACHIEVEMENT_ID_1";
-	private string a2 = "ACHIEVEMENT_ID_2";
-	private string a3 = "ACHIEVEMENT_ID_3";
+	private string achievement2Characters = "ACHIEVEMENT_ID_1";
+	private string achievement5Characters = "ACHIEVEMENT_ID_2";
+	private string achievement10Characters = "ACHIEVEMENT_ID_3";
 
 	
 	void Start () {
@@ -28,26 +28,26 @@ public class CharactersMenu : MonoBehaviour {
 		unlocked = false;
 		used = false;
 		
-		if(!PlayerPrefs.HasKey(key))
+		if(!PlayerPrefs.HasKey(charactersKey))
 		{
 			// Only character 0 starts unlocked. Ids are one character wide, so this format holds
 			// ids 0 to 9 only.
-			PlayerPrefs.SetString(key, "X0-1-0X1-0-25X2-0-50X3-0-70X4-0-90X5-0-125X6-0-145X7-0-170X8-0-185X9-0-210");
+			PlayerPrefs.SetString(charactersKey, "X0-1-0X1-0-25X2-0-50X3-0-70X4-0-90X5-0-125X6-0-145X7-0-170X8-0-185X9-0-210");
 			PlayerPrefs.Save();
 		}
-		if(!PlayerPrefs.HasKey(key2))
+		if(!PlayerPrefs.HasKey(charactersUsedKey))
 		{
-			PlayerPrefs.SetString(key2, "0");
+			PlayerPrefs.SetString(charactersUsedKey, "0");
 			PlayerPrefs.Save();
 		}
-		if(!PlayerPrefs.HasKey(key3))
+		if(!PlayerPrefs.HasKey(starsKey))
 		{
-			PlayerPrefs.SetInt(key3, 0);
+			PlayerPrefs.SetInt(starsKey, 0);
 			PlayerPrefs.Save();
 		}
-		if(!PlayerPrefs.HasKey(key4))
+		if(!PlayerPrefs.HasKey(unlockedKey))
 		{
-			PlayerPrefs.SetInt(key4, 0);
+			PlayerPrefs.SetInt(unlockedKey, 0);
 			PlayerPrefs.Save();
 		}
 		UpdateUnlocked();
@@ -55,18 +55,18 @@ public class CharactersMenu : MonoBehaviour {
 	
 	void Update ()
 	{	
-		stars = PlayerPrefs.GetInt(key3);
+		stars = PlayerPrefs.GetInt(starsKey);
 		Startext.GetComponent<GUIText>().text =" X "+stars;
 
 		// The first character minus '0' is the digit value. "3" gives 3, so it tells
 		// whether this tile is the selected character.
-		if(id == (PlayerPrefs.GetString(key2)[0] - '0'))
+		if(id == (PlayerPrefs.GetString(charactersUsedKey)[0] - '0'))
 			used = true;
 		else used = false;
 
 		usedtext.SetActive(used);
 
-		string records = PlayerPrefs.GetString(key);
+		string records = PlayerPrefs.GetString(charactersKey);
 		for(int i=0; i<records.Length; i++)
 		{
 			// id + 48 is the ASCII code of the id digit. The unlocked flag sits at i+3 and the
@@ -124,7 +124,7 @@ public class CharactersMenu : MonoBehaviour {
 	{
 		int unlockedCount = 0;
 		int dashes = 0;
-		string records = PlayerPrefs.GetString(key);
+		string records = PlayerPrefs.GetString(charactersKey);
 		for(int i=0; i<records.Length; i++)
 		{
 			if(records[i] == '-')
@@ -146,13 +146,13 @@ public class CharactersMenu : MonoBehaviour {
 		}
 		// Reported on every call. Achievements that were already earned are reported again.
 		if(unlockedCount >= 2)
-			Social.ReportProgress(a1, 100.0, (bool success) => { 
+			Social.ReportProgress(achievement2Characters, 100.0, (bool success) => { 
 		});
 		if(unlockedCount >= 5)
-			Social.ReportProgress(a2, 100.0, (bool success) => { 
+			Social.ReportProgress(achievement5Characters, 100.0, (bool success) => { 
 		});
 		if(unlockedCount >= 10)
-			Social.ReportProgress(a3, 100.0, (bool success) => { 
+			Social.ReportProgress(achievement10Characters, 100.0, (bool success) => { 
 		});
 		Debug.Log(unlockedCount);
 	}
@@ -166,15 +166,15 @@ public class CharactersMenu : MonoBehaviour {
 		if(unlocked)
 		{
 			used = true;
-			PlayerPrefs.SetString(key2, id.ToString());
+			PlayerPrefs.SetString(charactersUsedKey, id.ToString());
 			PlayerPrefs.Save();
 		}
 		else if(stars >= cost)
 		{
-			PlayerPrefs.SetString(key2, id.ToString());
+			PlayerPrefs.SetString(charactersUsedKey, id.ToString());
 			PlayerPrefs.Save();
 
-			string records = PlayerPrefs.GetString(key);
+			string records = PlayerPrefs.GetString(charactersKey);
 			for(int i=0; i<records.Length; i++)
 			{
 				if(records[i] == 'X' && records[i+1] == id + 48)
@@ -183,11 +183,11 @@ public class CharactersMenu : MonoBehaviour {
 					// the other record offsets still hold.
 					records = records.Remove(i+3, 1);
 					records = records.Insert(i+3, "1");
-					PlayerPrefs.SetString(key, records);
+					PlayerPrefs.SetString(charactersKey, records);
 					PlayerPrefs.Save();
 
 					// Stars are only charged when the record is found.
-					PlayerPrefs.SetInt(key3, (int)(stars - cost));
+					PlayerPrefs.SetInt(starsKey, (int)(stars - cost));
 					PlayerPrefs.Save();
 				}
 			}

@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class Escape : MonoBehaviour {
 
-	private string key11 = "ScorePrev";
-	private string key21 = "StarsPrev";
-	private string key5 = "exlifeact";
+	private string scorePrevKey = "ScorePrev";
+	private string starsPrevKey = "StarsPrev";
+	private string extraLifeKey = "exlifeact";
 	
 	/// <summary>
 	/// Leaving to the start scene drops any saved extra-life checkpoint, so the next run starts
@@ -12,9 +12,9 @@ public class Escape : MonoBehaviour {
 	/// </summary>
 	void OnMouseDown()
 	{
-		PlayerPrefs.SetInt(key11, 0);
-		PlayerPrefs.SetInt(key21, 0);
-		PlayerPrefs.SetInt(key5, 0);
+		PlayerPrefs.SetInt(scorePrevKey, 0);
+		PlayerPrefs.SetInt(starsPrevKey, 0);
+		PlayerPrefs.SetInt(extraLifeKey, 0);
 		PlayerPrefs.Save();
 
 		Application.LoadLevel("Start");

@@ -15,17 +15,17 @@ public class GameController: MonoBehaviour {
 	public GameObject exlife;
 	public GameObject dobstar;
 
-	private string key1 = "Highscore";
-	private string key2 = "Stars";
-	private string key11 = "ScorePrev";
-	private string key21 = "StarsPrev";
-	private string key5 = "exlifeact";
-	private string lb = "LEADERBOARD_ID";
-	private string a1 = "ACHIEVEMENT_ID_4";
-	private string a2 = "ACHIEVEMENT_ID_5";
-	private string a3 = "ACHIEVEMENT_ID_6";
-	private string a4 = "ACHIEVEMENT_ID_7";
-	private string a5 = "ACHIEVEMENT_ID_8";
+	private string highscoreKey = "Highscore";
+	private string starsKey = "Stars";
+	private string scorePrevKey = "ScorePrev";
+	private string starsPrevKey = "StarsPrev";
+	private string extraLifeKey = "exlifeact";
+	private string leaderboardId = "LEADERBOARD_ID";
+	private string achievement150Meters = "ACHIEVEMENT_ID_4";
+	private string achievement300Meters = "ACHIEVEMENT_ID_5";
+	private string achievement500Meters = "ACHIEVEMENT_ID_6";
+	private string achievement1000Meters = "ACHIEVEMENT_ID_7";
+	private string achievement2000Meters = "ACHIEVEMENT_ID_8";
 
 	private Movement script;
 
@@ -40,61 +40,61 @@ public class GameController: MonoBehaviour {
 	public bool deflost;
 	public GameObject[] characters;
 
-	private string key3 = "CharactersUsed"; //selected character
+	private string charactersUsedKey = "CharactersUsed"; //selected character
 
 	private bool endgame;
 
 	void Start () 
 	{
 		//init prefs
-		if(!PlayerPrefs.HasKey(key1))
+		if(!PlayerPrefs.HasKey(highscoreKey))
 		{
-			PlayerPrefs.SetInt(key1, 0);
+			PlayerPrefs.SetInt(highscoreKey, 0);
 			PlayerPrefs.Save();
 		}
-		if(!PlayerPrefs.HasKey(key2))
+		if(!PlayerPrefs.HasKey(starsKey))
 		{
-			PlayerPrefs.SetInt(key2, 0);
+			PlayerPrefs.SetInt(starsKey, 0);
 			PlayerPrefs.Save();
 		}
-		if(!PlayerPrefs.HasKey(key3))
+		if(!PlayerPrefs.HasKey(charactersUsedKey))
 		{
-			PlayerPrefs.SetString(key3, "0");
+			PlayerPrefs.SetString(charactersUsedKey, "0");
 			PlayerPrefs.Save();
 		}
-		if(!PlayerPrefs.HasKey(key11))
+		if(!PlayerPrefs.HasKey(scorePrevKey))
 		{
-			PlayerPrefs.SetInt(key11, 0);
+			PlayerPrefs.SetInt(scorePrevKey, 0);
 			PlayerPrefs.Save();
 		}
-		if(!PlayerPrefs.HasKey(key21))
+		if(!PlayerPrefs.HasKey(starsPrevKey))
 		{
-			PlayerPrefs.SetInt(key21, 0);
+			PlayerPrefs.SetInt(starsPrevKey, 0);
 			PlayerPrefs.Save();
 		}
-		if(!PlayerPrefs.HasKey(key5))
+		if(!PlayerPrefs.HasKey(extraLifeKey))
 		{
-			PlayerPrefs.SetInt(key5, 0);
+			PlayerPrefs.SetInt(extraLifeKey, 0);
 			PlayerPrefs.Save();
 		}
-		if(!PlayerPrefs.HasKey(key1))
+		if(!PlayerPrefs.HasKey(highscoreKey))
 		{
-			PlayerPrefs.SetInt(key1, 0);
+			PlayerPrefs.SetInt(highscoreKey, 0);
 			PlayerPrefs.Save();
 		}
-		if(!PlayerPrefs.HasKey(key2))
+		if(!PlayerPrefs.HasKey(starsKey))
 		{
-			PlayerPrefs.SetInt(key2, 0);
+			PlayerPrefs.SetInt(starsKey, 0);
 			PlayerPrefs.Save();
 		}
 
 		//Instantiate selected character and get his script to control his stars
-		GameObject go = (GameObject)Instantiate(characters[PlayerPrefs.GetString(key3)[0] - '0'],new Vector3 (0.35F, -1.2F, 0), new Quaternion());
+		GameObject go = (GameObject)Instantiate(characters[PlayerPrefs.GetString(charactersUsedKey)[0] - '0'],new Vector3 (0.35F, -1.2F, 0), new Quaternion());
 		script = go.GetComponent<Movement>();
 
 		// Zero means a fresh run, so the star doubler offer is shown. Non-zero means the run is a
 		// continue after an extra life.
-		if(PlayerPrefs.GetInt(key5) == 0)
+		if(PlayerPrefs.GetInt(extraLifeKey) == 0)
 		{
 			dobstar.SetActive(true);
 			exlifeactive = false;
@@ -105,14 +105,14 @@ public class GameController: MonoBehaviour {
 		deflost = true;
 
 		endgame = canreset = false;
-		totstars = PlayerPrefs.GetInt(key2);
+		totstars = PlayerPrefs.GetInt(starsKey);
 		
 		TotalStars.enabled = HSText.enabled = RestartText.enabled = false;
 		
 		// On a continue, distance and stars pick up from the values saved when the extra life was
 		// used.
-		distanceold = PlayerPrefs.GetInt(key11);
-		script.Stars = PlayerPrefs.GetInt(key21);
+		distanceold = PlayerPrefs.GetInt(scorePrevKey);
+		script.Stars = PlayerPrefs.GetInt(starsPrevKey);
 	}
 	
 	void Update () 
@@ -121,43 +121,43 @@ public class GameController: MonoBehaviour {
 		// each frame.
 		if(script.script.end)
 		{
-			if(distance > PlayerPrefs.GetInt(key1))
+			if(distance > PlayerPrefs.GetInt(highscoreKey))
 			{
-				PlayerPrefs.SetInt(key1, distance);
+				PlayerPrefs.SetInt(highscoreKey, distance);
 				PlayerPrefs.Save();
 			}
 
 			//achievements
 
 			if(distance >= 150)
-				Social.ReportProgress(a1, 100.0, (bool success) => { 
+				Social.ReportProgress(achievement150Meters, 100.0, (bool success) => { 
 			});
 			if(distance >= 300)
-				Social.ReportProgress(a2, 100.0, (bool success) => { 
+				Social.ReportProgress(achievement300Meters, 100.0, (bool success) => { 
 			});
 			if(distance >= 500)
-				Social.ReportProgress(a3, 100.0, (bool success) => { 
+				Social.ReportProgress(achievement500Meters, 100.0, (bool success) => { 
 			});
 			if(distance >= 1000)
-				Social.ReportProgress(a4, 100.0, (bool success) => { 
+				Social.ReportProgress(achievement1000Meters, 100.0, (bool success) => { 
 			});
 			if(distance >= 2000)
-				Social.ReportProgress(a5, 100.0, (bool success) => { 
+				Social.ReportProgress(achievement2000Meters, 100.0, (bool success) => { 
 			});
 			
 			//on the end, if the bonus life was not used, continue, save the values and show bonus life
 			if(!endgame)
 			{
 				endgame = true;
-				if(PlayerPrefs.GetInt(key5) == 0 && !exlifeactive)
+				if(PlayerPrefs.GetInt(extraLifeKey) == 0 && !exlifeactive)
 				{
 					exlife.SetActive(true);
 				}
 				else //if the bonus life was used, all this stored values will be remove
 				{
-					PlayerPrefs.SetInt(key11, 0);
-					PlayerPrefs.SetInt(key21, 0);
-					PlayerPrefs.SetInt(key5, 0);
+					PlayerPrefs.SetInt(scorePrevKey, 0);
+					PlayerPrefs.SetInt(starsPrevKey, 0);
+					PlayerPrefs.SetInt(extraLifeKey, 0);
 					PlayerPrefs.Save();
 
 					canreset = true;	
@@ -168,8 +168,8 @@ public class GameController: MonoBehaviour {
 			{
 				TotalStars.enabled = HSText.enabled = RestartText.enabled = true;
 
-				TotalStars.text = "TOTAL STARS : "+ PlayerPrefs.GetInt(key2) ;
-				HSText.text = "HIGHSCORE : " + PlayerPrefs.GetInt(key1);
+				TotalStars.text = "TOTAL STARS : "+ PlayerPrefs.GetInt(starsKey) ;
+				HSText.text = "HIGHSCORE : " + PlayerPrefs.GetInt(highscoreKey);
 				
 				// deflost is false once an extra life was taken. Then stars and score are not
 				// banked, because the continued run will bank them. While canreset stays set, the
@@ -180,11 +180,11 @@ public class GameController: MonoBehaviour {
 					//if logged in update the leaderboards
 					if(Social.localUser.authenticated)
 					{
-						Social.ReportScore(PlayerPrefs.GetInt(key1), lb, (bool success) => {
+						Social.ReportScore(PlayerPrefs.GetInt(highscoreKey), leaderboardId, (bool success) => {
 						});
 					}
 
-					PlayerPrefs.SetInt(key2, totstars + script.Stars);
+					PlayerPrefs.SetInt(starsKey, totstars + script.Stars);
 					PlayerPrefs.Save();
 				}
 			}

@@ -8,24 +8,24 @@ public class ItemManager : MonoBehaviour {
 
 	private GameController script;
 	private Movement script2;
-	private string key = "Lifes";
-	private string key2 = "starsx2";
+	private string livesKey = "Lifes";
+	private string doublersKey = "starsx2";
 
 	public int item;
 	public GUIText have;
 	private bool clicked;
 
-	private string key11 = "ScorePrev";
-	private string key21 = "StarsPrev";
-	private string key5 = "exlifeact";
+	private string scorePrevKey = "ScorePrev";
+	private string starsPrevKey = "StarsPrev";
+	private string extraLifeKey = "exlifeact";
 
 	private int star;
 	private int life;
 
 	void Start () 
 	{
-		star = PlayerPrefs.GetInt(key2);
-		life = PlayerPrefs.GetInt(key);
+		star = PlayerPrefs.GetInt(doublersKey);
+		life = PlayerPrefs.GetInt(livesKey);
 		if(item == 1)
 		{
 			have.text = "x " + life.ToString();
@@ -66,9 +66,9 @@ public class ItemManager : MonoBehaviour {
 	/// </summary>
 	void ClearCheckpoint()
 	{
-		PlayerPrefs.SetInt(key11, 0);
-		PlayerPrefs.SetInt(key21, 0);
-		PlayerPrefs.SetInt(key5, 0);
+		PlayerPrefs.SetInt(scorePrevKey, 0);
+		PlayerPrefs.SetInt(starsPrevKey, 0);
+		PlayerPrefs.SetInt(extraLifeKey, 0);
 		PlayerPrefs.Save();
 	}
 
@@ -88,13 +88,13 @@ public class ItemManager : MonoBehaviour {
 				int scoreBefore = script.distance;
 				// Saves the checkpoint that GameController reads after the scene reloads: the
 				// flag, the distance and the stars.
-				PlayerPrefs.SetInt(key5, 1);
-				PlayerPrefs.SetInt(key11, scoreBefore);
-				PlayerPrefs.SetInt(key21, script2.Stars);
+				PlayerPrefs.SetInt(extraLifeKey, 1);
+				PlayerPrefs.SetInt(scorePrevKey, scoreBefore);
+				PlayerPrefs.SetInt(starsPrevKey, script2.Stars);
 
-				PlayerPrefs.SetInt(key, life);
+				PlayerPrefs.SetInt(livesKey, life);
 				PlayerPrefs.Save();
-				have.text = "x " + PlayerPrefs.GetInt(key).ToString();
+				have.text = "x " + PlayerPrefs.GetInt(livesKey).ToString();
 				// Stops this run's stars from being banked, because the continued run carries them
 				// over.
 				script.deflost = false;
@@ -104,9 +104,9 @@ public class ItemManager : MonoBehaviour {
 			else if(item == 2 && star > 0)
 			{
 				star -= 1;
-				PlayerPrefs.SetInt(key2, star);
+				PlayerPrefs.SetInt(doublersKey, star);
 				PlayerPrefs.Save();
-				have.text = "x " + PlayerPrefs.GetInt(key2).ToString();
+				have.text = "x " + PlayerPrefs.GetInt(doublersKey).ToString();
 
 				// Doubles what each star pickup is worth for the rest of this run.
 				script2.bonusstar = 2;

@@ -9,66 +9,66 @@ public class Items : MonoBehaviour {
 	public int item;
 	public GUIText have;
 	public GUIText starText;
-	private string key = "Stars";
-	private string key2 = "Lifes";
-	private string key3 = "starsx2";
+	private string starsKey = "Stars";
+	private string livesKey = "Lifes";
+	private string doublersKey = "starsx2";
 
 	private int stars;
 
 	void Start () 
 	{
-		if(!PlayerPrefs.HasKey(key))
+		if(!PlayerPrefs.HasKey(starsKey))
 		{
-			PlayerPrefs.SetInt(key, 0);
+			PlayerPrefs.SetInt(starsKey, 0);
 			PlayerPrefs.Save();
 		}
-		if(!PlayerPrefs.HasKey(key2))
+		if(!PlayerPrefs.HasKey(livesKey))
 		{
-			PlayerPrefs.SetInt(key2, 0);
+			PlayerPrefs.SetInt(livesKey, 0);
 			PlayerPrefs.Save();
 		}
-		if(!PlayerPrefs.HasKey(key3))
+		if(!PlayerPrefs.HasKey(doublersKey))
 		{
-			PlayerPrefs.SetInt(key3, 0);
+			PlayerPrefs.SetInt(doublersKey, 0);
 			PlayerPrefs.Save();
 		}
 
-		stars = PlayerPrefs.GetInt(key);
+		stars = PlayerPrefs.GetInt(starsKey);
 		if(item == 1)
 		{
-			have.text = "x " + PlayerPrefs.GetInt(key2).ToString();
+			have.text = "x " + PlayerPrefs.GetInt(livesKey).ToString();
 		}
 		else if(item == 2)
 		{
-			have.text = "x " + PlayerPrefs.GetInt(key3).ToString();
+			have.text = "x " + PlayerPrefs.GetInt(doublersKey).ToString();
 		}
 	}
 
 	void OnMouseDown()
 	{
 		// The balance is read again on each tap, since other screens may have spent stars.
-		stars = PlayerPrefs.GetInt(key);
+		stars = PlayerPrefs.GetInt(starsKey);
 		if(stars >= price)
 		{
 			// The stars are taken before the item is given. Any other item value takes the stars
 			// but gives nothing.
 			stars = stars - price;
-			PlayerPrefs.SetInt(key, stars);
+			PlayerPrefs.SetInt(starsKey, stars);
 			PlayerPrefs.Save();
 			if(item == 1)
 			{
-				PlayerPrefs.SetInt(key2, PlayerPrefs.GetInt(key2) + 1);
+				PlayerPrefs.SetInt(livesKey, PlayerPrefs.GetInt(livesKey) + 1);
 				PlayerPrefs.Save();
-				have.text = "x " + PlayerPrefs.GetInt(key2).ToString();
+				have.text = "x " + PlayerPrefs.GetInt(livesKey).ToString();
 			}
 			else if(item == 2)
 			{
-				PlayerPrefs.SetInt(key3, PlayerPrefs.GetInt(key3) + 1);
+				PlayerPrefs.SetInt(doublersKey, PlayerPrefs.GetInt(doublersKey) + 1);
 				PlayerPrefs.Save();
-				have.text = "x " + PlayerPrefs.GetInt(key3).ToString();
+				have.text = "x " + PlayerPrefs.GetInt(doublersKey).ToString();
 			}
 
-			starText.text = " X " + PlayerPrefs.GetInt(key).ToString();
+			starText.text = " X " + PlayerPrefs.GetInt(starsKey).ToString();
 		}
 	}
 }
