@@ -27,7 +27,7 @@ public class GameController: MonoBehaviour {
 	private string achievement1000Meters = "ACHIEVEMENT_ID_7";
 	private string achievement2000Meters = "ACHIEVEMENT_ID_8";
 
-	private Movement script;
+	private Movement player;
 
 	public int distance;
 	public int totstars;
@@ -90,7 +90,7 @@ public class GameController: MonoBehaviour {
 
 		//Instantiate selected character and get his script to control his stars
 		GameObject go = (GameObject)Instantiate(characters[PlayerPrefs.GetString(charactersUsedKey)[0] - '0'],new Vector3 (0.35F, -1.2F, 0), new Quaternion());
-		script = go.GetComponent<Movement>();
+		player = go.GetComponent<Movement>();
 
 		// Zero means a fresh run, so the star doubler offer is shown. Non-zero means the run is a
 		// continue after an extra life.
@@ -112,14 +112,14 @@ public class GameController: MonoBehaviour {
 		// On a continue, distance and stars pick up from the values saved when the extra life was
 		// used.
 		distanceold = PlayerPrefs.GetInt(scorePrevKey);
-		script.Stars = PlayerPrefs.GetInt(starsPrevKey);
+		player.Stars = PlayerPrefs.GetInt(starsPrevKey);
 	}
 	
 	void Update () 
 	{
 		// Runs every frame once the run has ended, so highscore and achievements are checked again
 		// each frame.
-		if(script.script.end)
+		if(player.script.end)
 		{
 			if(distance > PlayerPrefs.GetInt(highscoreKey))
 			{
@@ -184,7 +184,7 @@ public class GameController: MonoBehaviour {
 						});
 					}
 
-					PlayerPrefs.SetInt(starsKey, totstars + script.Stars);
+					PlayerPrefs.SetInt(starsKey, totstars + player.Stars);
 					PlayerPrefs.Save();
 				}
 			}
@@ -200,7 +200,7 @@ public class GameController: MonoBehaviour {
 			// example 10 s with a carry-over of 100 gives 170.
 			distance = ((int)(Time.timeSinceLevelLoad * 7f * coeffDistance)+ distanceold);
 
-			StarText.text = "STARS X " + script.Stars;
+			StarText.text = "STARS X " + player.Stars;
 
 			DistanceText.text = distance.ToString()+" METERS";
 		}

@@ -6,8 +6,8 @@ using UnityEngine;
 /// </summary>
 public class ItemManager : MonoBehaviour {
 
-	private GameController script;
-	private Movement script2;
+	private GameController gameController;
+	private Movement player;
 	private string livesKey = "Lifes";
 	private string doublersKey = "starsx2";
 
@@ -38,18 +38,18 @@ public class ItemManager : MonoBehaviour {
 		GameObject gameControllerObject = GameObject.FindGameObjectWithTag ("GameController");
 		if (gameControllerObject != null) 
 		{
-			script = gameControllerObject.GetComponent<GameController>();
+			gameController = gameControllerObject.GetComponent<GameController>();
 		}
-		if(script==null)
+		if(gameController==null)
 		{
 			Debug.Log ("Cannot find 'GameController' script");
 		}
 		GameObject playerObject = GameObject.FindGameObjectWithTag ("Player");
 		if (playerObject != null) 
 		{
-			script2 = playerObject.GetComponent<Movement>();
+			player = playerObject.GetComponent<Movement>();
 		}
-		if(script2==null)
+		if(player==null)
 		{
 			Debug.Log ("Cannot find 'Movement' script");
 		}
@@ -77,7 +77,7 @@ public class ItemManager : MonoBehaviour {
 	/// </summary>
 	void OnMouseDown()
 	{
-		if(!script2.paused)
+		if(!player.paused)
 		{
 			if(item == 1 && life > 0)
 			{
@@ -85,20 +85,20 @@ public class ItemManager : MonoBehaviour {
 				life -= 1;
 
 				//Save Score before lost and Stars before lost
-				int scoreBefore = script.distance;
+				int scoreBefore = gameController.distance;
 				// Saves the checkpoint that GameController reads after the scene reloads: the
 				// flag, the distance and the stars.
 				PlayerPrefs.SetInt(extraLifeKey, 1);
 				PlayerPrefs.SetInt(scorePrevKey, scoreBefore);
-				PlayerPrefs.SetInt(starsPrevKey, script2.Stars);
+				PlayerPrefs.SetInt(starsPrevKey, player.Stars);
 
 				PlayerPrefs.SetInt(livesKey, life);
 				PlayerPrefs.Save();
 				have.text = "x " + PlayerPrefs.GetInt(livesKey).ToString();
 				// Stops this run's stars from being banked, because the continued run carries them
 				// over.
-				script.deflost = false;
-				script.exlifeactive = script.canreset = true;
+				gameController.deflost = false;
+				gameController.exlifeactive = gameController.canreset = true;
 				Invoke("Hide", 0.1f);
 			}
 			else if(item == 2 && star > 0)
@@ -109,7 +109,7 @@ public class ItemManager : MonoBehaviour {
 				have.text = "x " + PlayerPrefs.GetInt(doublersKey).ToString();
 
 				// Doubles what each star pickup is worth for the rest of this run.
-				script2.bonusstar = 2;
+				player.bonusstar = 2;
 
 				Invoke("Hide", 0.2f);
 			}
@@ -121,7 +121,7 @@ public class ItemManager : MonoBehaviour {
 		// A tapped life offer must not clear the checkpoint it just saved.
 		if (item == 1 && !clicked)
 		{
-			script.canreset = true;
+			gameController.canreset = true;
 			ClearCheckpoint();
 		}
 		gameObject.SetActive(false);

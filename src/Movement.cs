@@ -20,8 +20,8 @@ public class Movement : MonoBehaviour {
 	public ScrollBg script;
 	[HideInInspector]
 	public GameController script2;
-	private Pause script3;
-	private JumpManager script4;
+	private Pause pause;
+	private JumpManager jumpManager;
 	[HideInInspector]
 	public int Stars;
 	[HideInInspector]
@@ -51,25 +51,25 @@ public class Movement : MonoBehaviour {
 		GameObject jumpManagerObject = GameObject.FindGameObjectWithTag ("JumpManager");
 		if (jumpManagerObject != null) 
 		{
-			script4 = jumpManagerObject.GetComponent<JumpManager>();
+			jumpManager = jumpManagerObject.GetComponent<JumpManager>();
 		}
-		if(script4==null)
+		if(jumpManager==null)
 		{
 			Debug.Log ("Cannot find 'JumpManager' script");
 		}
 		GameObject pauseObject = GameObject.FindGameObjectWithTag ("Pause");
 		if (pauseObject != null) 
 		{
-			script3 = pauseObject.GetComponent<Pause>();
+			pause = pauseObject.GetComponent<Pause>();
 		}
-		if(script3==null)
+		if(pause==null)
 		{
 			Debug.Log ("Cannot find 'Pause' script");
 		}
 		
-		// This uses script4 without a null check. A scene with no JumpManager-tagged object will
+		// This uses jumpManager without a null check. A scene with no JumpManager-tagged object will
 		// throw here.
-		script4.jumping = false;
+		jumpManager.jumping = false;
 		paused = false;
 
 		anim = GetComponent<Animator>();
@@ -77,7 +77,7 @@ public class Movement : MonoBehaviour {
 
 	void Update ()
 	{
-		paused = script3.paused;
+		paused = pause.paused;
 		
 		//on final
 		if (script.end && script2.canreset)
@@ -96,7 +96,7 @@ public class Movement : MonoBehaviour {
 			//Jumping
 			if(!jump || !doublejump)
 			{	
-				if (script4.jumping)
+				if (jumpManager.jumping)
 				{
 					if(jump)
 					{
@@ -123,7 +123,7 @@ public class Movement : MonoBehaviour {
 		}
 		
 		// Clears the tap every frame, even while paused, so taps made then do not jump later.
-		script4.jumping = false;
+		jumpManager.jumping = false;
 	}
 
 	void OnCollisionEnter2D(Collision2D col)
