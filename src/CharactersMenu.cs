@@ -104,7 +104,7 @@ public class CharactersMenu : MonoBehaviour {
 				// = 125.
 				for(int k=costText.Length; k>0; k--)
 				{
-					cost += (costText[k-1] - 48).GetHashCode() * Mathf.Pow(10, costText.Length - k);
+					cost += (costText[k-1] - 48) * Mathf.Pow(10, costText.Length - k);
 				}
 
 				if(!unlocked)

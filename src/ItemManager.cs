@@ -85,11 +85,10 @@ public class ItemManager : MonoBehaviour {
 				life -= 1;
 
 				//Save Score before lost and Stars before lost
-				int scoreBefore = gameController.distance;
 				// Saves the checkpoint that GameController reads after the scene reloads: the
 				// flag, the distance and the stars.
 				PlayerPrefs.SetInt(extraLifeKey, 1);
-				PlayerPrefs.SetInt(scorePrevKey, scoreBefore);
+				PlayerPrefs.SetInt(scorePrevKey, gameController.distance);
 				PlayerPrefs.SetInt(starsPrevKey, player.Stars);
 
 				PlayerPrefs.SetInt(livesKey, life);
